@@ -13,7 +13,6 @@ namespace WinFormsApp1
         {
             // Set before any window is created; these application-wide settings cannot change
             // after the first form exists.
-            Application.SetHighDpiMode(HighDpiMode.SystemAware);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form1());
