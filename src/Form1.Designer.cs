@@ -525,7 +525,7 @@ namespace WinFormsApp1
 
                         searcher = new Point(searcher.X + translate(heading).X, searcher.Y + translate(heading).Y);
 
-                        if (searcher.X < Form1.width && searcher.X >= 0 && searcher.Y < Form1.height && searcher.Y >= 0 && Form1.organism_screen[searcher.X, searcher.Y] != ID)
+                        if (searcher.X < Form1.width && searcher.X >= 0 && searcher.Y < Form1.height && searcher.Y >= 0 && Form1.organism_screen[searcher.X, searcher.Y] != ID + 1)
                         {
                             int temp = Form1.Screen[searcher.X, searcher.Y];
                             if (code.decisions[temp] == 2 || code.decisions[Form1.red_Foodscreen[searcher.X, searcher.Y]] == 2 || code.decisions[Form1.green_Foodscreen[searcher.X, searcher.Y]] == 2)

@@ -321,6 +321,26 @@ namespace WinFormsApp1.Tests
         }
 
         [Fact]
+        public void Sensor_SeesFoodOnOpenGroundButNotItsOwnBody()
+        {
+            int[] avoids_food = { 0, 2, 0, 0, 0, 0, 0, 0 };
+            object seeing = NewOrganism(false, avoids_food, Centre, 1, 0, 2);
+            Life.Add(seeing);
+            Call(seeing, "render", 0);
+            Green[Centre.X + 5, Centre.Y] = 1;
+            SetField(seeing, "heading", Activator.CreateInstance(typeof(Form1).GetNestedType("direction", All), 2));
+            Assert.InRange((int)Field(Call(seeing, "look", 0), "intDirection"), 5, 7); // weicht aus
+
+            int[] avoids_own_cells = { 0, 0, 0, 2, 0, 0, 2, 0 };
+            object blind = NewOrganism(false, avoids_own_cells, Centre, 1, 0, 2, 2, 0, 2);
+            Life[0] = blind;
+            Call(blind, "render", 0);
+            Green[Centre.X + 5, Centre.Y] = 0;
+            SetField(blind, "heading", Activator.CreateInstance(typeof(Form1).GetNestedType("direction", All), 2));
+            Assert.InRange((int)Field(Call(blind, "look", 0), "intDirection"), 1, 3); // Zufallsschritt
+        }
+
+        [Fact]
         public void KillerCell_HurtsOthersOnlyAfterTheirBirthProtection()
         {
             object killer = NewOrganism(true, ignores_everything, Centre, 1, 0, 3);
