@@ -139,11 +139,18 @@ namespace WinFormsApp1.Tests
             typeof(TrackBar).GetMethod("OnScroll", All).Invoke(bar, new object[] { EventArgs.Empty });
         }
 
-        object StartFirstOrganism()
+        // Der Startorganismus wartet bis zum nächsten Tick in der birthlist
+        object ClickStart()
         {
             Click("button1");
-            PumpUntil(() => Life.Count == 1);
-            return Life[0];
+            return ((IList)Field(null, "birthlist"))[0];
+        }
+
+        object StartFirstOrganism()
+        {
+            object first = ClickStart();
+            PumpUntil(() => Life.Contains(first));
+            return first;
         }
 
         [Fact]
@@ -177,8 +184,7 @@ namespace WinFormsApp1.Tests
         {
             Form1.mutationrate = 0;
             FoodAroundCentre(Green, 1);
-            Click("button1");
-            object first = ((IList)Field(null, "birthlist"))[0];
+            object first = ClickStart();
             Assert.Equal(Centre, Position(first));
             Assert.False(IsHunter(first));
             Assert.Equal(2, Field(first, "speedcells"));
@@ -211,7 +217,7 @@ namespace WinFormsApp1.Tests
         [Fact]
         public void LastDeath_StopsTheSimulationAndRestartSeedsANewOrganism()
         {
-            SetField(StartFirstOrganism(), "lifespan", 1);
+            SetField(ClickStart(), "lifespan", 1);
             PumpUntil(() => Named("button1").Enabled);
             Assert.Empty(Life);
             Assert.Equal("Restart", Named("button1").Text);
@@ -227,7 +233,7 @@ namespace WinFormsApp1.Tests
         Point LoneFirstOrganismDies()
         {
             Slide("trackBar1", 10);
-            object dying = StartFirstOrganism();
+            object dying = ClickStart();
             SetField(dying, "lifespan", 1);
             PumpUntil(() => Named("button1").Enabled);
             FoodAroundCentre(Green, 1);
@@ -266,8 +272,9 @@ namespace WinFormsApp1.Tests
         public void FoodSlider_AddsThatMuchFoodEveryTick()
         {
             Slide("trackBar2", 7);
-            object organism = StartFirstOrganism();
+            object organism = ClickStart();
             SetField(organism, "hunter", true); // frisst kein grünes Essen
+            PumpUntil(() => Life.Contains(organism));
             Click("button2");
             int food = Count(Green, 1);
             int ticks = Form1.graphcounter;
@@ -335,7 +342,6 @@ namespace WinFormsApp1.Tests
             object blind = NewOrganism(false, avoids_own_cells, Centre, 1, 0, 2, 2, 0, 2);
             Life[0] = blind;
             Call(blind, "render", 0);
-            Green[Centre.X + 5, Centre.Y] = 0;
             SetField(blind, "heading", Activator.CreateInstance(typeof(Form1).GetNestedType("direction", All), 2));
             Assert.InRange((int)Field(Call(blind, "look", 0), "intDirection"), 1, 3); // Zufallsschritt
         }
@@ -365,7 +371,7 @@ namespace WinFormsApp1.Tests
             FoodAroundCentre(Green, 1);
             FoodAroundCentre(Meat, 2);
             Form1.mutationrate = 0;
-            SetField(StartFirstOrganism(), "hunter", true);
+            SetField(ClickStart(), "hunter", true);
             int green = Count(Green, 1);
             PumpUntil(() => Meat[Centre.X, Centre.Y] == 0 && Life.Count > 1);
             Assert.True(Count(Green, 1) >= green);
