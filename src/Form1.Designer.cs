@@ -582,7 +582,7 @@ namespace WinFormsApp1
                             {
 
                                 if (Form1.organism_screen[killercell_positionX, killercell_positionY] != 0 && Form1.organism_screen[killercell_positionX, killercell_positionY] != ID + 1 &&
-                               Form1.Life[Form1.organism_screen[killercell_positionX, killercell_positionY] - 1].borndefence > 100 && borndefence > 100)
+                               Form1.Life[Form1.organism_screen[killercell_positionX, killercell_positionY] - 1].borndefence > 100 && borndefence > 100 && code.cells[killercells[i]].cooldown == 0)
                                 {
                                     //Cooldown ändern
                                     code.cells[killercells[i]].cooldown = Form1.killer_cell_cooldown / Form1.theForm.timer1.Interval;
@@ -1407,6 +1407,14 @@ namespace WinFormsApp1
 
             //Border auf den Screen
             graph.DrawRectangle(pencil, offset, offset, width * cellSize, height * cellSize);
+
+            pencil.Dispose();
+            pencilred.Dispose();
+            pencilgreen.Dispose();
+            pencilgrey.Dispose();
+            brushblack.Dispose();
+            brushred.Dispose();
+            brushgreen.Dispose();
 
         }
 

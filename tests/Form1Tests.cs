@@ -350,19 +350,21 @@ namespace WinFormsApp1.Tests
         public void KillerCell_HurtsOthersOnlyAfterTheirBirthProtection()
         {
             object killer = NewOrganism(true, ignores_everything, Centre, 1, 0, 3);
-            object victim = NewOrganism(false, ignores_everything, new Point(Centre.X + 2, Centre.Y));
+            object victim = NewOrganism(false, ignores_everything, new Point(Centre.X + 2, Centre.Y), 0, 1, 1);
             Life.Add(killer);
             Life.Add(victim);
             Call(killer, "render", 0);
             Call(victim, "render", 1);
 
             Call(killer, "checkforothers", 0);
-            Assert.Equal(1, Field(victim, "healthpoints"));
+            Assert.Equal(2, Field(victim, "healthpoints"));
 
+            // Kopf und Körperzelle liegen neben der Killerzelle: ein Treffer, dann Cooldown
             SetField(killer, "borndefence", 101);
             SetField(victim, "borndefence", 101);
             Call(killer, "checkforothers", 0);
-            Assert.Equal(1 - 2, Field(victim, "healthpoints"));
+            Call(killer, "checkforothers", 0);
+            Assert.Equal(2 - 2, Field(victim, "healthpoints"));
         }
 
         [Fact]
