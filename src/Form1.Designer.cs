@@ -356,9 +356,7 @@ namespace WinFormsApp1
                 cellcount = constgene.cellcount;
                 lifespan = cellcount * 200 + rnd.Next(-100, 101);
                 healthpoints = cellcount;
-                int rndnumber = rnd.Next(0, 8);
-
-                heading = new direction(rndnumber);
+                heading = new direction(rnd.Next(0, 8));
                 position = const_position;
                 Form1.birthlist.Add(this);
 
@@ -1094,8 +1092,7 @@ namespace WinFormsApp1
             cell new_cell = new cell(new_cell_coordinates, new_cell_type);
             oldgenes.cells.Add(new_cell);
 
-            genes new_genes = new genes(oldgenes.cells, oldgenes.decisions, oldgenes.hunter);
-            return new_genes;
+            return new genes(oldgenes.cells, oldgenes.decisions, oldgenes.hunter);
 
         }
 
@@ -1116,8 +1113,7 @@ namespace WinFormsApp1
             float mouse_x = Cursor.Position.X - (Cursor.Position.X % cellSize);
             float mouse_y = Cursor.Position.Y - (Cursor.Position.Y % cellSize);
 
-            Point temp_point = new Point(Convert.ToInt32(mouse_x / cellSize), Convert.ToInt32(mouse_y / cellSize));
-            Form1.location = temp_point;
+            Form1.location = new Point(Convert.ToInt32(mouse_x / cellSize), Convert.ToInt32(mouse_y / cellSize));
 
             int location_X = location.X - (offset / cellSize);
             int location_Y = location.Y - (offset / cellSize);
