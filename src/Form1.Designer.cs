@@ -1260,7 +1260,6 @@ namespace WinFormsApp1
                 decisions_label.Text = decisionoutput;
             }
             label2.Text = Convert.ToString(foodamount) + " food every 10 ms";
-            label2.Text = Convert.ToString(foodamount) + " food every 10 ms";
             Invalidate();
         }
 
