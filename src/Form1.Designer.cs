@@ -1369,7 +1369,7 @@ namespace WinFormsApp1
 
                 
                 int decisions_labelwidth = decisions_label.Location.X + decisions_label.Size.Width + 20;
-                int decisions_labelheight = decisions_label.Size.Height / 8;
+                int decisions_labelheight = decisions_label.Size.Height / default_green_decisions.Length;
                 int decisions_heightoffset= decisions_labelheight/3;
 
                 graph.DrawRectangle(pencilgreen, decisions_labelwidth, decisions_label.Location.Y + decisions_labelheight+ decisions_heightoffset, 6, 6);
